@@ -1,0 +1,23 @@
+// Stand-in of Unity's UI module, not the module: each component holds what it would show.
+namespace UnityEngine.UI
+{
+    public class Text : Component
+    {
+        public string text;
+    }
+
+    public class Image : Component
+    {
+        public float fillAmount;
+    }
+
+    public class RawImage : Component
+    {
+        public Texture2D texture;
+    }
+
+    public class Toggle : Component
+    {
+        public bool isOn;
+    }
+}
