@@ -34,10 +34,10 @@ namespace UnityEngine.SceneManagement
             }
             else if (loading.allowSceneActivation)
             {
+                AsyncOperation done = loading;
                 unload();
                 builders[loadingName]();
-                loading.isDone = true;
-                loading = null;
+                done.isDone = true;
             }
         }
 

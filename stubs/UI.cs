@@ -8,7 +8,7 @@ namespace UnityEngine.UI
 
     public class Image : Component
     {
-        public float fillAmount;
+        public float fillAmount = 1;
     }
 
     public class RawImage : Component
