@@ -4,6 +4,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using com.unity3d.player;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -27,20 +28,24 @@ public static class Game
     }
 
     /// <summary>
-    /// Starts the game and runs frames until the farm scene is up.
+    /// Starts the game and runs frames until the farm scene is up, then one more for the host's
+    /// first answers.
     /// </summary>
     public static void play(string hostStateFile, string avatarUrl)
     {
         start(hostStateFile, avatarUrl);
         for (int n = 0; n < 100 && GameObject.Find("Form_land") == null; n++) Engine.frame();
+        Engine.frame();
     }
 
     /// <summary>
-    /// Builds the loading scene, whose LoadIngGame loads FramGame.
+    /// Puts the host activity in reach (none without a state file, as in the editor) and builds
+    /// the loading scene, whose LoadIngGame loads FramGame.
     /// </summary>
     public static void start(string hostStateFile, string avatarUrl)
     {
         Engine.reset();
+        UnityPlayer.currentActivity = hostStateFile == null ? null : new HostActivity(hostStateFile);
         SceneManager.builders["FramGame"] = () => buildFarm(avatarUrl);
         root = new GameObject("Loading");
         wire(root.AddComponent<LoadIngGame>());

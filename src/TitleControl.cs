@@ -174,12 +174,12 @@ public class TitleControl : MonoBehaviour, GameListenerHelper.IHomeListener
     }
 
     /// <summary>
-    /// On failure the labels are overwritten directly, but stored values are not cleared.
+    /// On failure the labels show 0; the stored values are set too, as OnGUI copies them over.
     /// </summary>
     public void onError(string message)
     {
-        moneyNumTv.text = "0元";
-        coinNumTv.text = "0";
-        subClockNumTv.text = "0";
+        moneyNumTv.text = moneyValue = "0元";
+        coinNumTv.text = coinValue = "0";
+        subClockNumTv.text = subClockValue = "0";
     }
 }
