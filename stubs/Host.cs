@@ -35,9 +35,20 @@ namespace com.unity3d.player
             Engine.post(() => cb.Invoke(method, isSuccess, result));
         }
 
+        /// <summary>
+        /// The data as it is now: JsonData.ToJson() keeps the text of its first call, though a
+        /// plot in it changes since; ToJson(writer) writes it anew.
+        /// </summary>
+        static string json(JsonData data)
+        {
+            JsonWriter writer = new JsonWriter();
+            data.ToJson(writer);
+            return writer.ToString();
+        }
+
         static string landList(JsonData lands)
         {
-            return "{\"landList\":" + lands.ToJson() + "}";
+            return "{\"landList\":" + json(lands) + "}";
         }
 
         JsonData land(int id)
@@ -52,7 +63,7 @@ namespace com.unity3d.player
 
         public void getHomeInfo(AndroidJavaProxy cb)
         {
-            if (state.ContainsKey("home")) answer(cb, "onHomeSuccess", true, state["home"].ToJson());
+            if (state.ContainsKey("home")) answer(cb, "onHomeSuccess", true, json(state["home"]));
             else answer(cb, "onHomeSuccess", false, "no home info");
         }
 
@@ -75,7 +86,7 @@ namespace com.unity3d.player
             }
             home["cloudNum"] = num;
             home["cloudSecond"] = (int)state["cloudSecond"];
-            answer(cb, "onCloudSpeedSuccess", true, "{\"status\":1,\"num\":" + num + ",\"cloudSecond\":" + home["cloudSecond"].ToJson() + "}");
+            answer(cb, "onCloudSpeedSuccess", true, "{\"status\":1,\"num\":" + num + ",\"cloudSecond\":" + (int)state["cloudSecond"] + "}");
         }
 
         /// <summary>
