@@ -128,6 +128,9 @@ public static class Game
             plot.tag = crops[i];
             LandControl land = plot.AddComponent<LandControl>();
             land.acceleratedWaterObj = GameObject.template("acceleratedWaterObj");
+            land.paiziView = child(plot, "paiziView");
+            land.unLock_priceTv = child(land.paiziView, "unLock_priceTv").AddComponent<Text>();
+            land.unLock_nameTv = child(land.paiziView, "unLock_nameTv").AddComponent<Text>();
             wire(land);
             seed seeds = plot.AddComponent<seed>();
             seeds.spriteCompent = land.seedView.AddComponent<SpriteRenderer>();

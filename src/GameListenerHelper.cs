@@ -94,6 +94,30 @@ public class GameListenerHelper
                 farmListener.onError(result);
             }
         }
+        void onUnLockLandSuccess(bool isSuccess, string result)
+        {
+            if (isSuccess)
+            {
+                var status = JsonUtility.FromJson<StatusEntity>(result);
+                farmListener.onUnLockLandSuccess(status);
+            }
+            else
+            {
+                farmListener.onError(result);
+            }
+        }
+        void onUseAcceleratorSuccess(bool isSuccess, string result)
+        {
+            if (isSuccess)
+            {
+                var status = JsonUtility.FromJson<StatusEntity>(result);
+                farmListener.onUseAcceleratorSuccess(status);
+            }
+            else
+            {
+                farmListener.onError(result);
+            }
+        }
         void onFarmLandListSuccess(bool isSuccess, string result)
         {
             if (isSuccess)

@@ -236,4 +236,33 @@ public class FarmTests
         }
         Assert.Equal(new[] { "host: withdraw page", "host: rank list page", "host: daily welfare page", "host: clock-in page" }, lines().Where(line => line.StartsWith("host:")));
     }
+
+    [Fact]
+    public void unlockingMovesThePlotOnAndReloadsTheList()
+    {
+        playWithHost(home(0, 0), 0, 1, 2, 3, 4);
+        Game.command("land5 onClickLandType 1");
+        Engine.frame();
+        Assert.Equal("yellowLand seedView", views(find<LandControl>("land5")));
+
+        Game.command("land6 onClickLandType 1");
+        Assert.Contains("Farm Errorplot 0 can't move on from status -1", lines());
+    }
+
+    [Fact]
+    public void speedUpWaterHalvesAGrowingPlotsCountdown()
+    {
+        playWithHost(home(0, 0), 0, 2);
+        LandControl land = find<LandControl>("land2");
+        Game.command("land2 onClickLandType 4");
+        Assert.Equal(land.acceleratedWaterParentObj, GameObject.Find("acceleratedWaterObj(Clone)").transform.parent.gameObject);
+        Engine.frame();
+        Engine.run(1);
+        Assert.Equal("00:00:19", land.fruit_timeTv.text);
+        Engine.run(0.3f);
+        Assert.False(shown("acceleratedWaterObj(Clone)"));
+
+        Game.command("land1 onClickLandType 4");
+        Assert.Contains("Farm Errorplot 1 is not growing", lines());
+    }
 }
