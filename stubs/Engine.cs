@@ -197,7 +197,7 @@ namespace UnityEngine
     public class Coroutine
     {
         readonly Stack<IEnumerator> routines = new Stack<IEnumerator>();
-        internal readonly MonoBehaviour owner;
+        readonly MonoBehaviour owner;
         internal bool stopped;
         object waitingFor;
         long yieldFrame = -1;
@@ -340,8 +340,10 @@ namespace UnityEngine
                 call(script, "Start", null);
             }
             foreach (MonoBehaviour script in scripts().Where(s => s.started)) call(script, "Update", null);
-            coroutines.RemoveAll(c => c.finished);
-            foreach (Coroutine coroutine in coroutines.ToList()) coroutine.step();
+            foreach (Coroutine coroutine in coroutines.ToList())
+            {
+                if (!coroutine.finished) coroutine.step();
+            }
             coroutines.RemoveAll(c => c.finished);
             foreach (MonoBehaviour script in scripts().Where(s => s.started)) call(script, "OnGUI", null);
         }
