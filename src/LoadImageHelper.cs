@@ -17,9 +17,9 @@ public class LoadImageHelper : MonoBehaviour
     {
         // Null or empty urls use the default avatar.
         if (string.IsNullOrEmpty(url)) url = defaultUrl;
-        StartCoroutine(LoadTeture(url, (Texture2D tex) => { rawImage.texture = tex; }));
+        StartCoroutine(LoadTexture(url, (Texture2D tex) => { rawImage.texture = tex; }));
     }
-    IEnumerator LoadTeture(string url, Action<Texture2D> cb)
+    IEnumerator LoadTexture(string url, Action<Texture2D> cb)
     {
         yield return LoadImageMgr.instance.LoadImage(url, cb);
     }
