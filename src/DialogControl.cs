@@ -103,9 +103,9 @@ public class DialogControl : MonoBehaviour
 
         // Depends on an active object named TitleView carrying TitleControl; Find returns null if
         // it is missing or inactive.
-        int times = GameObject.Find("TitleView").GetComponent<TitleControl>().CloudSpeedTime;
-        Debug.Log(cloudSpeedNum + "cloudSpeedNum" + times + "time");
-        if (cloudSpeedNum > 0 && times <= 0)
+        int cloudSpeedTime = GameObject.Find("TitleView").GetComponent<TitleControl>().CloudSpeedTime;
+        Debug.Log(cloudSpeedNum + "cloudSpeedNum" + cloudSpeedTime + "time");
+        if (cloudSpeedNum > 0 && cloudSpeedTime <= 0)
         {
             dialog.SetActive(true);
             cloud_speed.SetActive(true);

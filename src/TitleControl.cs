@@ -31,7 +31,7 @@ public class TitleControl : MonoBehaviour, GameListenerHelper.IHomeListener
 
 
     private Coroutine timeControl;//计时由 服务器计算转换
-    private int coinTime;
+    private int cloudSpeedTime;
 
     /// <summary>
     /// The music state is applied and home info requested in Awake, before other objects' Start.
@@ -126,15 +126,15 @@ public class TitleControl : MonoBehaviour, GameListenerHelper.IHomeListener
     public void onCloudSecondResult(int cloudSecondNum)
     {
         if (timeControl != null) StopCoroutine(timeControl);
-        coinTime = cloudSecondNum;
+        cloudSpeedTime = cloudSecondNum;
 
         if (cloudSecondNum > 0)
         {
 
             //展示大于0样式
-            cloudSpeedTimeTv.text = UnityUtil.getCountdown(coinTime);
+            cloudSpeedTimeTv.text = UnityUtil.getCountdown(cloudSpeedTime);
             cloudSpeedTimeTv.gameObject.SetActive(true);
-            timeControl = StartCoroutine(timeConteller());
+            timeControl = StartCoroutine(cloudCountDown());
 
         }
         else
@@ -148,28 +148,28 @@ public class TitleControl : MonoBehaviour, GameListenerHelper.IHomeListener
     /// <summary>
     /// Read by DialogControl to decide whether the cloud dialog may open.
     /// </summary>
-    public int CloudSpeedTime { get => coinTime; set => coinTime = value; }
+    public int CloudSpeedTime { get => cloudSpeedTime; set => cloudSpeedTime = value; }
 
 
 
     /// <summary>
     /// Ticks once per real second down to 0, then hides the label and stops.
     /// </summary>
-    IEnumerator timeConteller()
+    IEnumerator cloudCountDown()
     {
-        while (coinTime >= 0)
+        while (cloudSpeedTime >= 0)
         {
             yield return new WaitForSecondsRealtime(1);//此方法不受 timeScale 影响
-            if (coinTime <= 0)
+            if (cloudSpeedTime <= 0)
             {
                 cloudSpeedTimeTv.gameObject.SetActive(false);
                 StopCoroutine(timeControl);
             }
             else
             {
-                coinTime--;
+                cloudSpeedTime--;
             }
-            cloudSpeedTimeTv.text = UnityUtil.getCountdown(coinTime);
+            cloudSpeedTimeTv.text = UnityUtil.getCountdown(cloudSpeedTime);
         }
     }
 
