@@ -27,7 +27,7 @@ public class LandControl : MonoBehaviour
 
     private Coroutine fruitTimeControl;//计时由 服务器计算转换
 
-    private Coroutine acceleratedWaterControl;//计时由 服务器计算转换
+    private Coroutine acceleratedWaterControl;
     private GameObject acceleratedWater;
 
 
@@ -138,21 +138,20 @@ public class LandControl : MonoBehaviour
     /// </summary>
     IEnumerator fruitCountDown(int second)
     {
-        int coinTime = second;
-        while (coinTime >= 0)
+        while (second >= 0)
         {
             yield return new WaitForSecondsRealtime(1);//此方法不受 timeScale 影响
-            if (coinTime <= 0)
+            if (second <= 0)
             {
                 fruit_timeTv.gameObject.SetActive(false);
                 StopCoroutine(fruitTimeControl);
             }
             else
             {
-                coinTime--;
+                second--;
             }
 
-            fruit_timeTv.text = UnityUtil.getCountdown(coinTime);
+            fruit_timeTv.text = UnityUtil.getCountdown(second);
         }
     }
 
