@@ -8,7 +8,7 @@ public class SaveData
 
     private static SaveData instance = null;
 
-    string savaMusicKey = "MUSIC_KEY_TEST_1";
+    string musicKey = "MUSIC_KEY_TEST_1";
     public static SaveData GetIns()
     {
         if (instance == null)
@@ -19,15 +19,15 @@ public class SaveData
         return instance;
     }
 
-    public int isOpenMusic()
+    public int getMusicTag()
     {
         // Defaults to 0, which onClickMusic treats as music on.
-        return PlayerPrefs.GetInt(savaMusicKey, 0);
+        return PlayerPrefs.GetInt(musicKey, 0);
     }
 
     public void setMusicTag(int tag)
     {
-        PlayerPrefs.SetInt(savaMusicKey, tag);
+        PlayerPrefs.SetInt(musicKey, tag);
     }
 
 }

@@ -41,7 +41,7 @@ public class TitleControl : MonoBehaviour, GameListenerHelper.IHomeListener
         AndroidJavaClass jclass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         mainActivity = jclass.GetStatic<AndroidJavaObject>("currentActivity");
 
-        onClickMusic(SaveData.GetIns().isOpenMusic());
+        onClickMusic(SaveData.GetIns().getMusicTag());
         getHomeInfo();
     }
     void Start()
@@ -78,9 +78,9 @@ public class TitleControl : MonoBehaviour, GameListenerHelper.IHomeListener
     /// <summary>
     /// 0 shows the open icon and anything else the closed icon; the value is saved each time.
     /// </summary>
-    public void onClickMusic(int isOpen)
+    public void onClickMusic(int musicTag)
     {
-        if (isOpen == 0)
+        if (musicTag == 0)
         {
             musicCloseImg.gameObject.SetActive(false);
             musicOpenImg.gameObject.SetActive(true);
@@ -90,7 +90,7 @@ public class TitleControl : MonoBehaviour, GameListenerHelper.IHomeListener
             musicCloseImg.gameObject.SetActive(true);
             musicOpenImg.gameObject.SetActive(false);
         }
-        SaveData.GetIns().setMusicTag(isOpen);
+        SaveData.GetIns().setMusicTag(musicTag);
     }
 
 
