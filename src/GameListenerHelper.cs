@@ -7,7 +7,7 @@ using LitJson;
 /// </summary>
 public class GameListenerHelper
 {
-    private static string basePack = "com.ym.game.IUnitySendMessageCallback";
+    private static string javaInterface = "com.ym.game.IUnitySendMessageCallback";
 
     /**
      * 获取HomeInfo 消息
@@ -51,16 +51,16 @@ public class GameListenerHelper
         private readonly IHomeListener titleListener;
         private readonly IFarmListener farmListener;
         private readonly IHomeWareListener wareListener;
-        public ICallBackListener(IHomeListener listener) : base(basePack)
+        public ICallBackListener(IHomeListener listener) : base(javaInterface)
         {
             titleListener = listener;
         }
 
-        public ICallBackListener(IFarmListener listener) : base(basePack)
+        public ICallBackListener(IFarmListener listener) : base(javaInterface)
         {
             farmListener = listener;
         }
-        public ICallBackListener(IHomeWareListener listener) : base(basePack)
+        public ICallBackListener(IHomeWareListener listener) : base(javaInterface)
         {
             wareListener = listener;
         }
