@@ -28,7 +28,7 @@ public class RipeFruit : MonoBehaviour
         public Sprite fruitsprite;
     }
     public RipeFruitSprite[] Sprites;
-    public Dictionary<SeedType, Sprite> ColorDic;   //颜色对应的Sprite字典
+    public Dictionary<SeedType, Sprite> SpriteDic;   //种类对应的Sprite字典
 
     public SeedType Spriteflower;
 
@@ -39,12 +39,12 @@ public class RipeFruit : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        ColorDic = new Dictionary<SeedType, Sprite>();
+        SpriteDic = new Dictionary<SeedType, Sprite>();
         for (int i = 0; i < Sprites.Length; i++)
         {
-            if (!ColorDic.ContainsKey(Sprites[i].seedType))
+            if (!SpriteDic.ContainsKey(Sprites[i].seedType))
             {
-                ColorDic.Add(Sprites[i].seedType, Sprites[i].fruitsprite);
+                SpriteDic.Add(Sprites[i].seedType, Sprites[i].fruitsprite);
             }
         }
     }
@@ -91,9 +91,9 @@ public class RipeFruit : MonoBehaviour
 
         Spriteflower = type;
         // With no sprite set for the type, the current sprite stays.
-        if (ColorDic.ContainsKey(type))
+        if (SpriteDic.ContainsKey(type))
         {
-            spriteCompent.sprite = ColorDic[type];
+            spriteCompent.sprite = SpriteDic[type];
         }
     }
 }

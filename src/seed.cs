@@ -27,7 +27,7 @@ public class seed : MonoBehaviour
         public Sprite seedsprite;
     }
     public SeedSprite[] Sprites;
-    public Dictionary<SeedType, Sprite> ColorDic;   //颜色对应的Sprite字典
+    public Dictionary<SeedType, Sprite> SpriteDic;   //种类对应的Sprite字典
 
     public SeedType Spriteflower;
 
@@ -38,12 +38,12 @@ public class seed : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        ColorDic = new Dictionary<SeedType, Sprite>();
+        SpriteDic = new Dictionary<SeedType, Sprite>();
         for (int i = 0; i < Sprites.Length; i++)
         {
-            if (!ColorDic.ContainsKey(Sprites[i].seedType))
+            if (!SpriteDic.ContainsKey(Sprites[i].seedType))
             {
-                ColorDic.Add(Sprites[i].seedType, Sprites[i].seedsprite);
+                SpriteDic.Add(Sprites[i].seedType, Sprites[i].seedsprite);
             }
         }
     }
@@ -89,9 +89,9 @@ public class seed : MonoBehaviour
 
 
         Spriteflower = type;
-        if (ColorDic.ContainsKey(type))
+        if (SpriteDic.ContainsKey(type))
         {
-            spriteCompent.sprite = ColorDic[type];
+            spriteCompent.sprite = SpriteDic[type];
         }
     }
 }
